@@ -48,10 +48,8 @@ public class ActionSwipeListener : MonoBehaviour {
 				playerCombat.playerCurrentState = playerCombat.playerState.offensive;
 				// Random.Range with ints excludes maxComboNumber, so ComboStamina needs at least
 				// maxComboNumber entries.
-				comboNumber = Random.Range(minComboNumber, maxComboNumber);
-				// comboNumber is re-rolled each frame, but only the first roll shows a button;
-				// combo methods hide ComboStamina[comboNumber] using the latest roll.
 				if(!isComboButtonActive){
+					comboNumber = Random.Range(minComboNumber, maxComboNumber);
 					HUDMenu.Share.ComboStamina[comboNumber].SetActive(true);
 					isComboButtonActive = true;
 				}

@@ -80,8 +80,8 @@ public static class Scenes {
 			for (int frames = (int)Math.Round (Number (words[1]) / FrameTime); frames > 0; frames--) PlayerLoop.Frame (FrameTime);
 		} else if (words[0] == "mouse" && words.Length > 2) {
 			Input.mousePosition = new Vector3 (Number (words[1]), Number (words[2]), 0);
-		} else if (GameObject.Find (words[0]) != null) {
-			GameObject.Find (words[0]).SendMessage (words[1]);
+		} else if (GameObject.Find (words[0]) is GameObject target) {
+			target.SendMessage (words[1]);
 		} else {
 			Console.WriteLine ("No object named " + words[0]);
 		}

@@ -297,6 +297,7 @@ public class ActionSwipeListener : MonoBehaviour {
 			AttackUpperCutLeft ();
 		} else if (ClickManager.instance.DoubleClick()) {
 			attackDoublePunch();
+			CancelInvoke ("leftEndClicked");
 		} else if (ClickManager.instance.DoubleClick()) {
 			attackDoublePunch();
 			CancelInvoke ("leftEndClicked");

@@ -12,8 +12,8 @@ public class RaycasterScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Shifts the value by maxLayerMask: 11 << 12 is 45056, a mask of layers 12, 13 and 15.
-		int layerMask = minLayerMask << maxLayerMask;
+		// A mask of layers minLayerMask and maxLayerMask.
+		int layerMask = (1 << minLayerMask) | (1 << maxLayerMask);
 		// Rays are cast only while the fight is undecided and a HUD exists.
 		if(GameConstants.winStatus ==GameConstants.WinStatus.NONE && GameObject.FindGameObjectWithTag("HUD")!=null){
 			if (Physics.Raycast (transform.position,transform.TransformDirection (Vector3.forward), out hit, Mathf.Infinity, layerMask)) {

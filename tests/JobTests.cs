@@ -55,13 +55,16 @@ public class JobTests {
 		Swipe ("right", 0, 40);
 		Assert.Equal ("uppercutright", Playing);
 		Player.GetComponent<playerCombat> ().punchTime = 0.05f;
-		Type ("wait 0.6");
-		Swipe ("right");
-		Type ("wait 0.1");
-		Swipe ("right");
-		Assert.Equal ("double_punch", Playing);
-		Type ("wait 0.3");
-		Assert.Equal ("idle", Playing);
+		foreach (var (end, single) in new[] { ("right", "cross"), ("left", "jab") }) {
+			Type ("wait 0.6");
+			printed.GetStringBuilder ().Clear ();
+			Swipe (end);
+			Type ("wait 0.1");
+			Swipe (end);
+			Assert.Equal ("double_punch", Playing);
+			Type ("wait 0.3");
+			Assert.DoesNotContain ("plays " + single, printed.ToString ());
+		}
 	}
 
 	[Fact]
@@ -233,6 +236,8 @@ public class JobTests {
 		Type ("wait 0.1");
 		Assert.Contains ("Did Hit: 2" + Environment.NewLine, printed.ToString ());
 		Assert.False (Enemy.GetComponent<Animation> ().IsPlaying ("idle_1"));
+		// The ray sees layers 11 and 12.
+		Player.layer = 11;
 		Enemy.transform.localPosition = new Vector3 (0, 0, 1.9f);
 		Type ("wait 0.1");
 		Assert.True (Enemy.GetComponent<Animation> ().IsPlaying ("idle_1"));

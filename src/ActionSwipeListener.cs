@@ -27,8 +27,8 @@ public class ActionSwipeListener : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		comboButton.SetActive (false);
-		playerCombatScript = GameObject.FindGameObjectWithTag ("MyPlayer").GetComponent ("playerCombat") as playerCombat;
-		playeranimation = GameObject.FindGameObjectWithTag ("MyPlayer").GetComponent ("playerAnimation") as playerAnimation;
+		playerCombatScript = GameObject.FindGameObjectWithTag ("MyPlayer").GetComponent<playerCombat> ();
+		playeranimation = GameObject.FindGameObjectWithTag ("MyPlayer").GetComponent<playerAnimation> ();
 		player = GameObject.FindGameObjectWithTag ("MyPlayer");
 		enemy = GameObject.FindGameObjectWithTag ("OponentTeam");
 	}
@@ -321,7 +321,6 @@ public class ActionSwipeListener : MonoBehaviour {
 	/// Uses the Animator "attack" flag as the lock for all attack inputs.
 	/// </summary>
 	public bool isPlayingPunchAnimation(){
-		Animator temp = playeranimation.gameObject.GetComponent<Animator>();
-		return temp.GetBool ("attack");
+		return playeranimation.gameObject.GetComponent<Animator>().GetBool ("attack");
 	}
 }

@@ -16,7 +16,7 @@ public class EnemyAnimationControllerScript : MonoBehaviour {
         // Layer index used by Update-style checks to recognise the player; it is -1 if no layer is
         // named "Player".
         layerName = LayerMask.NameToLayer("Player");
-        aiAnimation = transform.root.gameObject.GetComponent<AiAnimation>() as AiAnimation;
+        aiAnimation = transform.root.gameObject.GetComponent<AiAnimation>();
 
     }
 }

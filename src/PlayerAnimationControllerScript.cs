@@ -10,7 +10,7 @@ public class PlayerAnimationControllerScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		layerName = LayerMask.NameToLayer ("Enemy");
-		pAnimation = transform.root.gameObject.GetComponent<playerAnimation> () as playerAnimation;
+		pAnimation = transform.root.gameObject.GetComponent<playerAnimation> ();
 	}
 	
 	// Update is called once per frame

@@ -13,7 +13,7 @@ public class playerCustomizationSelectionmenu : MonoBehaviour {
         ControllerScript.team1 = GameConstants.mySelectedTeam;
         MenuManager.state = MenuManager.MenuState.PLAYER_CUSTOM_MENU;
         
-        playerName.text = "" + GameConstants.getPlayerName();
+        playerName.text = GameConstants.getPlayerName();
         
         // Snapshot of the team on entry; doneButtonClicked compares against it to decide whether
         // saved mode progress must be reset.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyAnimationControllerScript : MonoBehaviour {
     private RaycastHit hit;
-    private int layerName;
+    private int playerLayer;
     public static float gloveDistance;
     public  int minLayerMask=11;
     public  int maxLayerMask=12;
@@ -15,7 +15,7 @@ public class EnemyAnimationControllerScript : MonoBehaviour {
     void Start () {
         // Layer index used by Update-style checks to recognise the player; it is -1 if no layer is
         // named "Player".
-        layerName = LayerMask.NameToLayer("Player");
+        playerLayer = LayerMask.NameToLayer("Player");
         aiAnimation = transform.root.gameObject.GetComponent<AiAnimation>();
 
     }

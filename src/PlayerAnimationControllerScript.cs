@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class PlayerAnimationControllerScript : MonoBehaviour {
 	private RaycastHit hit;
-	private int layerName;
+	private int enemyLayer;
 	public static float gloveDistance;
 	private int frameCount=0;
 	private playerAnimation pAnimation;
 
 	// Use this for initialization
 	void Start () {
-		layerName = LayerMask.NameToLayer ("Enemy");
+		enemyLayer = LayerMask.NameToLayer ("Enemy");
 		pAnimation = transform.root.gameObject.GetComponent<playerAnimation> ();
 	}
 	
@@ -27,7 +27,7 @@ public class PlayerAnimationControllerScript : MonoBehaviour {
 				if (Physics.SphereCast (transform.position,0.75f, transform.TransformDirection (Vector3.forward), out hit, Mathf.Infinity, layerMask)) {
 					gloveDistance=hit.distance;
 
-					if (hit.transform.gameObject.layer == layerName) {
+					if (hit.transform.gameObject.layer == enemyLayer) {
 						// A fighter pressed closer than 0.2 units to the enemy drops to idle.
 						if(hit.distance<0.2f){
 							pAnimation.playIdleAnimation();

@@ -257,7 +257,7 @@ public class JobTests {
 		Load ("Fight");
 		var controller = GameObject.Find ("EnemyGlove").GetComponent<EnemyAnimationControllerScript> ();
 		var fields = BindingFlags.NonPublic | BindingFlags.Instance;
-		Assert.Equal (12, typeof (EnemyAnimationControllerScript).GetField ("layerName", fields).GetValue (controller));
+		Assert.Equal (12, typeof (EnemyAnimationControllerScript).GetField ("playerLayer", fields).GetValue (controller));
 		Assert.Same (Enemy.GetComponent<AiAnimation> (), typeof (EnemyAnimationControllerScript).GetField ("aiAnimation", fields).GetValue (controller));
 	}
 
